@@ -147,6 +147,54 @@ namespace Testing.FixIndexArr
         }
 
         [Test]
+        public void TestEnumerationWithGaps()
+        {
+            // Freed slots, the first and the last among them, are skipped; the rest come in
+            // index order.
+            m_arr.Remove(0);
+            m_arr.Remove(50);
+            m_arr.Remove(99);
+            var expected = new List<int>();
+            for (int i = 1; i < 99; ++i)
+                if (i != 50)
+                    expected.Add(i * 10);
+            var values = m_arr.ToList();
+            Assert.AreEqual(expected, values);
+            Assert.AreEqual(m_arr.Count, values.Count);
+        }
+
+        [Test]
+        public void TestReuseAndRefusal()
+        {
+            m_arr.Remove(10);
+            m_arr.Remove(20);
+            // A slot that is already free is refused and Count stays as it was.
+            Assert.AreEqual(false, m_arr.Remove(10));
+            Assert.AreEqual(98, m_arr.Count);
+            // The most recently freed index is handed back first.
+            Assert.AreEqual(20, m_arr.Add(1));
+            Assert.AreEqual(10, m_arr.Add(2));
+        }
+
+        [Test]
+        public void TestSetFreeSlot()
+        {
+            m_arr.Remove(10);
+            m_arr.Remove(20);
+            m_arr.Remove(30);
+            // The free list is 30, 20, 10; setting 20 must splice it out of the middle.
+            m_arr[20] = 7;
+            Assert.AreEqual(98, m_arr.Count);
+            Assert.AreEqual(7, m_arr[20]);
+            // Overwriting an occupied slot leaves Count unchanged.
+            m_arr[20] = 8;
+            Assert.AreEqual(98, m_arr.Count);
+            Assert.AreEqual(30, m_arr.Add(1));
+            Assert.AreEqual(10, m_arr.Add(2));
+            Assert.AreEqual(100, m_arr.Add(3));
+        }
+
+        [Test]
         public void TestPerformance()
         {
             int N = 1000000;
