@@ -216,7 +216,7 @@ namespace Testing.FixIndexArr
                 list.Add(i);
             }
             var stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to load {0} items to List<int>:{1}", N, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to load {0} items to List<int>:{1}", N, stop.TotalMilliseconds));
             //Testing access to all item 
 
             startTime = DateTime.UtcNow; ;
@@ -229,7 +229,7 @@ namespace Testing.FixIndexArr
 
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to access {0} items to List<int>:{1}", N * 10, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to access {0} items to List<int>:{1}", N * 10, stop.TotalMilliseconds));
             startTime = DateTime.UtcNow; 
             for (int i = 0; i < M; ++i)
             {
@@ -239,7 +239,7 @@ namespace Testing.FixIndexArr
             }
 
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to delete {0} items from List<int>:{1}", M, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to delete {0} items from List<int>:{1}", M, stop.TotalMilliseconds));
             Assert.AreEqual(list.Count, N - M);
 
             // From here on M equals N and M2 is 0, so the delete loops below remove every key from
@@ -257,7 +257,7 @@ namespace Testing.FixIndexArr
             for (int i = 0; i < N; i++)
                 dic.Add(i, i);
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to load {0} items to Dictionary<int,int>:{1}", N, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to load {0} items to Dictionary<int,int>:{1}", N, stop.TotalMilliseconds));
             startTime = DateTime.UtcNow;
             for (int i = 0; i < N; ++i)
             {
@@ -266,7 +266,7 @@ namespace Testing.FixIndexArr
                 item = dic[i]; item = dic[i]; item = dic[i]; item = dic[i]; item = dic[i];
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to access {0} items in Dictionary<int,int>: {1}", N * 10, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to access {0} items in Dictionary<int,int>: {1}", N * 10, stop.TotalMilliseconds));
 
 
             startTime = DateTime.UtcNow;
@@ -277,7 +277,7 @@ namespace Testing.FixIndexArr
             }
 
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to delete {0} items from Dictionary<int,int>:{1}", M, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to delete {0} items from Dictionary<int,int>:{1}", M, stop.TotalMilliseconds));
             Assert.AreEqual(dic.Count, N - M);
 
             //FixArr<T> performance
@@ -292,7 +292,7 @@ namespace Testing.FixIndexArr
                 arr.Add(i);
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to load {0} items to FixIndexArr<int>:{1}", N, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to load {0} items to FixIndexArr<int>:{1}", N, stop.TotalMilliseconds));
             startTime = DateTime.UtcNow; ;
             for (int i = 0; i < N; ++i)
             {
@@ -301,7 +301,7 @@ namespace Testing.FixIndexArr
                 item = arr[i]; item = arr[i]; item = arr[i]; item = arr[i]; item = arr[i];
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to access {0} items in FixIndexArr<int>:{1}", N * 10, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to access {0} items in FixIndexArr<int>:{1}", N * 10, stop.TotalMilliseconds));
 
             startTime = DateTime.UtcNow; ;
             // RawValues is read with the same index as the indexer, so it is expected to be
@@ -314,7 +314,7 @@ namespace Testing.FixIndexArr
                 item = rw[i]; item = rw[i]; item = rw[i]; item = rw[i]; item = rw[i];
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to raw access {0} items in FixIndexArr<int>:{1}", N * 10, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to raw access {0} items in FixIndexArr<int>:{1}", N * 10, stop.TotalMilliseconds));
 
 
             startTime = DateTime.UtcNow;
@@ -326,7 +326,7 @@ namespace Testing.FixIndexArr
             }
 
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to delete {0} items from FixIndexArr<int>:{1}", M, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to delete {0} items from FixIndexArr<int>:{1}", M, stop.TotalMilliseconds));
             Assert.AreEqual(arr.Count, N - M);
 
             //set items
@@ -339,7 +339,7 @@ namespace Testing.FixIndexArr
                 arr[i] = M2 + i;
             }
             stop = DateTime.UtcNow - startTime;
-            Console.WriteLine(string.Format("ms to set {0} items in FixIndexArr<int>:{1}", N, stop.Milliseconds));
+            Console.WriteLine(string.Format("ms to set {0} items in FixIndexArr<int>:{1}", N, stop.TotalMilliseconds));
 
         }
         /// <summary>
