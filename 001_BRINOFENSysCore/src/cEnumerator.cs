@@ -28,8 +28,7 @@ namespace BRINOFEN.Sys.Core
                 if (m_curIndex < 0)
                     return default(T);
 
-                T val = (T)m_fixArr[m_curIndex];
-                return val;
+                return m_fixArr[m_curIndex];
             }
         }
 
@@ -37,8 +36,7 @@ namespace BRINOFEN.Sys.Core
         {
             get
             {
-                T val = (T)m_fixArr[m_curIndex];
-                return val;
+                return m_fixArr[m_curIndex];
             }
         }
 
@@ -60,8 +58,7 @@ namespace BRINOFEN.Sys.Core
                     return false;
                 }
 
-                var list = m_fixArr.xRawControlArr;
-                var item = list[m_curIndex];
+                var item = m_fixArr.xRawControlArr[m_curIndex];
 
                 //If there is a value at this location then rock and roll
                 if (item.HasValue)
